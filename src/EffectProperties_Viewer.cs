@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using System.Windows.Forms;
-using ZENTARELSupport;
+using VSDSupport;
 
 namespace FX_Generator_Components
 {

@@ -1,5 +1,5 @@
 using System.Windows.Forms;
-using ZENTARELSupport;
+using VSDSupport;
 
 namespace FX_Generator_Components
 {

@@ -269,13 +269,13 @@ namespace FX_Generator_Components
                         XtremePropertyGrid.PropertyGridItem a = ((IPropertyGridItem)e.item).AddChildItem(PropertyItemType.PropertyItemNumber,paramName,behaviorLayer.customValues[i]);
                         ((IPropertyGridItem)a).Tag = behaviorLayer.ID.ToString() + ".customValues" + i.ToString();
                     }
-                    // Returning here skips the tree selection below, which would otherwise cut 20
-                    // characters from a short behavior tag.
+                    // Returning here skips the tree selection below.
                     return;
                 }
 
-                // Gets the information to refresh the tree
-                string idLayerT1 = tag.Substring(0, tag.Length - 20);
+                // Gets the information to refresh the tree: the layer ID is the text before the
+                // first dot of the tag
+                string idLayerT1 = tag.Substring(0, tag.IndexOf("."));
                 int idLayerT = General.ToInt32(idLayerT1);
                 Layer layerT = this.currentShell.GetLayer(idLayerT);
 
@@ -610,9 +610,7 @@ namespace FX_Generator_Components
 
                         // Height
                         XtremePropertyGrid.PropertyGridItem gtHeight = category.AddChildItem(PropertyItemType.PropertyItemDouble, ToolFunctions.GetResourceMessage("MainForm_Properties_TravelDistance"), (double)layerShell.distribution.opening);
-                        // The tag says height but the value shown is distribution.opening; the tag
-                        // is what UpdateValue receives.
-                        gtHeight.Tag = layerShell.ID.ToString() + ".height";
+                        gtHeight.Tag = layerShell.ID.ToString() + ".distribution.opening";
                         gtHeight.Description = ToolFunctions.GetResourceMessage("MainForm_Properties_TravelDistance_Description");
 
                         // Height Variation
@@ -741,9 +739,7 @@ namespace FX_Generator_Components
                             gCTypeDistribution.Value = 3;
                         }
 
-                        // This tag lacks the "distribution." part that the star layer's creation
-                        // type tag has.
-                        gCTypeDistribution.Tag = layerShell.ID.ToString() + ".creationType";
+                        gCTypeDistribution.Tag = layerShell.ID.ToString() + ".distribution.creationType";
                         gCTypeDistribution.Description = ToolFunctions.GetResourceMessage("MainForm_Properties_CreationType_Description");
 
                         break;
@@ -1291,10 +1287,8 @@ namespace FX_Generator_Components
 
                 for (int i = 0; i < ToolFunctions.soundFiles.Length; i++)
                 {
-                    // Only the text after the last backslash is kept, so the list holds file names
-                    // without folders.
-                    int indexEnd = ToolFunctions.soundFiles[i].LastIndexOf("\\");
-                    string fileName = ToolFunctions.soundFiles[i].Substring(indexEnd + 1);
+                    // Only the file name is kept, so the list holds file names without folders.
+                    string fileName = Path.GetFileName(ToolFunctions.soundFiles[i]);
                     ToolFunctions.soundFiles[i] = fileName;
                 }
             }
