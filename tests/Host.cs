@@ -17,8 +17,22 @@ namespace FX_Generator_Components.Tests
         {
             Program.LoadHost();
             MainForm window = new MainForm(SampleData.CreateParticleManager());
-            window.CreateControl();
+            window.Show();
+            Application.DoEvents();
             return window;
+        }
+
+        /// <summary>The grid row of the item with that tag.</summary>
+        public static DataGridViewRow Row(MiscProperties_Viewer viewer, string tag)
+        {
+            return viewer.Properties.propertyGrid.View.Rows.Cast<DataGridViewRow>().First(r => tag.Equals(((XtremePropertyGrid.PropertyGridItem)r.Tag).Tag));
+        }
+
+        /// <summary>Commits a value in the grid as the user does, and lets the grid redraw.</summary>
+        public static void Edit(MiscProperties_Viewer viewer, string tag, object cellValue)
+        {
+            Row(viewer, tag).Cells[1].Value = cellValue;
+            Application.DoEvents();
         }
 
         /// <summary>A control or field of the library that is not public.</summary>
@@ -39,14 +53,16 @@ namespace FX_Generator_Components.Tests
         public static string Answer(Action open, Action<Form> answer)
         {
             string shown = null;
+            Form[] before = Application.OpenForms.Cast<Form>().ToArray();
             Timer timer = new Timer { Interval = 100 };
             timer.Tick += (s, e) =>
             {
-                Form dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal);
+                Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => !before.Contains(f));
                 if (dialog == null)
                     return;
                 timer.Stop();
-                shown = dialog.Text + "|" + string.Join("|", dialog.Controls.Cast<Control>().Select(c => c.Text));
+                shown = dialog.Text + "|" + string.Join("|", dialog.Controls.Cast<Control>().Select(c => c.Text)) + "|"
+                        + string.Join("|", dialog.GetType().GetFields(BindingFlags.Instance | BindingFlags.NonPublic).Select(f => f.GetValue(dialog)).OfType<string>());
                 answer(dialog);
             };
             timer.Start();
