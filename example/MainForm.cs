@@ -101,12 +101,22 @@ namespace Example
             (libraryType == "template" ? templates : effects).ShowListOfEffects();
         }
 
-        // After an edit the library's list and the tree are drawn again, so that they show the new values.
+        // After an edit the library's list is drawn again and the tree takes the new names.
         private void EffectChanged(string effectName, EffectLibrary library, Shell originalState, bool refresh)
         {
             LibraryModified(library.GetUserInformation("libraryType"));
             if (treeStructure.shell != null)
-                treeStructure.ShowTreeStructure(treeStructure.shell);
+                Rename(((TreeView)treeStructure.EffectTreeStructure_ultraTree).Nodes, treeStructure.shell);
+        }
+
+        private static void Rename(TreeNodeCollection nodes, Shell shell)
+        {
+            foreach (TreeNode node in nodes)
+            {
+                Layer layer = shell.GetLayer(int.Parse(node.Name));
+                node.Text = layer.ID == 0 ? shell.Name : layer.name;
+                Rename(node.Nodes, shell);
+            }
         }
     }
 }
