@@ -342,6 +342,7 @@ namespace FX_Generator_Components
                 {
                     MessageBox.Show(ToolFunctions.GetResourceMessage("MessageBox_EffectNameError"), ToolFunctions.GetResourceMessage("MessageBox_Title"));
 
+                    e.CancelEdit = true;
                     ListViewItem lvi = effectsContainer_ListView.Items[e.Item];
                     lvi.BeginEdit();
                 }
