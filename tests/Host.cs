@@ -17,6 +17,8 @@ namespace FX_Generator_Components.Tests
         {
             Program.LoadHost();
             MainForm window = new MainForm(SampleData.CreateParticleManager());
+            window.StartPosition = FormStartPosition.Manual;
+            window.Location = System.Drawing.Point.Empty;
             window.Show();
             Application.DoEvents();
             return window;
