@@ -160,10 +160,6 @@ namespace Infragistics.Win.UltraWinTree
 
         internal UltraTreeNodesCollection(TreeNodeCollection nodes) { this.nodes = nodes; }
 
-        public int Count { get { return nodes.Count; } }
-
-        public UltraTreeNode this[int index] { get { return (UltraTreeNode)nodes[index]; } }
-
         /// <summary>Adds a child node with that key and text, and returns it.</summary>
         public UltraTreeNode Add(string key, string text)
         {
@@ -188,8 +184,6 @@ namespace Infragistics.Win.UltraWinTree
         {
             Override.NodeAppearance.imageChanged = image => { ImageIndex = SelectedImageIndex = (int)image; };
         }
-
-        public string Key { get { return Name; } }
 
         public new UltraTreeNodesCollection Nodes { get { return new UltraTreeNodesCollection(base.Nodes); } }
 

@@ -165,7 +165,7 @@ namespace AxXtremePropertyGrid
         }
 
         /// <summary>Every item, depth first.</summary>
-        public IEnumerable<PropertyGridItem> AllItems()
+        internal IEnumerable<PropertyGridItem> AllItems()
         {
             Stack<PropertyGridItem> stack = new Stack<PropertyGridItem>();
             for (int i = categories.Count - 1; i >= 0; i--)

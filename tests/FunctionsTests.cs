@@ -109,9 +109,9 @@ namespace FX_Generator_Components.Tests
             UltraTree tree = new UltraTree();
             UltraTreeNode root = tree.Nodes.Add("0", "Crossette");
             ShellFunctions.ShowChildren(SampleData.CreateEffectLibrary().ShellLibrary.GetShell("Crossette").GetLayer(0), root);
-            UltraTreeNode delay = root.Nodes[0];
-            Assert.Equal("1 Delay 1, 2 Repeat 3, 3 Sphere 7", string.Join(", ", new[] { delay, delay.Nodes[0], delay.Nodes[0].Nodes[0] }.Select(n => n.Key + " " + n.Text + " " + n.ImageIndex)));
-            Assert.Equal(new[] { "4 8", "5 -1" }, new[] { root.Nodes[1], root.Nodes[2] }.Select(n => n.Key + " " + n.ImageIndex));
+            System.Windows.Forms.TreeNode delay = ((System.Windows.Forms.TreeNode)root).Nodes[0];
+            Assert.Equal("1 Delay 1, 2 Repeat 3, 3 Sphere 7", string.Join(", ", new[] { delay, delay.Nodes[0], delay.Nodes[0].Nodes[0] }.Select(n => n.Name + " " + n.Text + " " + n.ImageIndex)));
+            Assert.Equal(new[] { "4 8", "5 -1" }, new[] { delay.NextNode, delay.NextNode.NextNode }.Select(n => n.Name + " " + n.ImageIndex));
         }
     }
 }
