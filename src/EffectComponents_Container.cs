@@ -16,7 +16,6 @@ namespace FX_Generator_Components
         public EffectProperties_Viewer effectProperties;
         private Shell shell;
 
-        private System.ComponentModel.IContainer components;
         public ListView EffectComponents_listView;
         #endregion
 
@@ -62,14 +61,6 @@ namespace FX_Generator_Components
         }
 
         #region  [  Designer  ]
-
-        protected override void Dispose(bool disposing)
-        {
-            if (disposing && components != null)
-                components.Dispose();
-
-            base.Dispose(disposing);
-        }
 
         private void InitializeComponent()
         {

@@ -16,7 +16,6 @@ namespace FX_Generator_Components
         public MiscProperties_Viewer miscProperties;
         public Shell shell;
 
-        private System.ComponentModel.IContainer components;
         public UltraTree EffectTreeStructure_ultraTree;
         #endregion
 
@@ -50,14 +49,6 @@ namespace FX_Generator_Components
         }
 
         #region  [  Designer  ]
-
-        protected override void Dispose(bool disposing)
-        {
-            if (disposing && components != null)
-                components.Dispose();
-
-            base.Dispose(disposing);
-        }
 
         private void InitializeComponent()
         {

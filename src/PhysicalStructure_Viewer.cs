@@ -27,7 +27,6 @@ namespace FX_Generator_Components
         // One entry per level, from the smallest sphere to the largest
         public List<SphereProperties> spheres = new List<SphereProperties>();
 
-        private System.ComponentModel.IContainer components;
         public PictureBox drawing_pictureBox;
         public NumericUpDown level_numericUpDown;
         public CheckBox singleLevel_checkBox;
@@ -175,14 +174,6 @@ namespace FX_Generator_Components
         }
 
         #region  [  Designer  ]
-
-        protected override void Dispose(bool disposing)
-        {
-            if (disposing && components != null)
-                components.Dispose();
-
-            base.Dispose(disposing);
-        }
 
         private void InitializeComponent()
         {
