@@ -210,8 +210,7 @@ namespace FX_Generator_Components
                     int idLayer = General.ToInt32(idLayerText);
                     Layer layer = this.currentShell.GetLayer(idLayer);
 
-                    // Preset choices are applied only to star layers; the shell layer's preset
-                    // combo has no tag and never reaches here.
+                    // Preset choices are applied only to star layers
                     if (layer.type == (int)Layer.LayerType.ltStars)
                     {
                         StarLayer layerStar = (StarLayer)layer;
@@ -517,6 +516,7 @@ namespace FX_Generator_Components
 
                         // Travel Height Properties
                         XtremePropertyGrid.PropertyGridItem gtHeight = category.AddChildItem(PropertyItemType.PropertyItemDouble, ToolFunctions.GetResourceMessage("MainForm_Properties_TravelHeight"), 0);
+                        gtHeight.ReadOnly = true;
                         gtHeight.Description = ToolFunctions.GetResourceMessage("MainForm_Properties_TravelHeight_Description");
 
                         // Effect Category
@@ -642,9 +642,8 @@ namespace FX_Generator_Components
                         // Preset Distribution
                         int indexPresetDistribution = GetDistributionPreset(layerShell.distribution.alpha, layerShell.distribution.beta, layerShell.distribution.width, layerShell.distribution.height,
                             (SURFACE_TYPE)layerShell.distribution.surfaceType, (CREATION_TYPE)layerShell.distribution.creationType);
-                        // Unlike the star layer, this preset combo has no tag, so changing it does
-                        // not go through the preset branch.
                         XtremePropertyGrid.PropertyGridItem gPresetDistribution = categoryD.AddChildItem(PropertyItemType.PropertyItemCombo, ToolFunctions.GetResourceMessage("MainForm_Properties_PresetsDistributions"), indexPresetDistribution.ToString());
+                        gPresetDistribution.Tag = layerShell.ID.ToString() + ".presetsDistribution";
                         gPresetDistribution.Constraints.Add(ToolFunctions.GetResourceMessage("MainForm_PropertyValues_Sphere"),"0");
                         gPresetDistribution.Constraints.Add(ToolFunctions.GetResourceMessage("MainForm_PropertyValues_HalfSphereLeft"), "1");
                         gPresetDistribution.Constraints.Add(ToolFunctions.GetResourceMessage("MainForm_PropertyValues_HalfSphereRight"), "2");

@@ -153,6 +153,10 @@ namespace FX_Generator_Components.Tests
                 Assert.Equal("Larger", shell.Description);
                 Assert.Equal("Big Peony", window.effects.effectsContainer_ListView.Items[0].Text);
                 Assert.Equal("Big Peony", window.treeStructure.EffectTreeStructure_ultraTree.SelectedNode.Text);
+
+                DataGridView view = window.miscProperties.Properties.propertyGrid.View;
+                view.CurrentCell = view.Rows.Cast<DataGridViewRow>().First(r => ((PropertyGridItem)r.Tag).Caption == "Travel Height").Cells[1];
+                Assert.False(view.BeginEdit(false));
             }
         }
 
@@ -161,8 +165,13 @@ namespace FX_Generator_Components.Tests
         {
             using (MainForm window = Host.NewWindow())
             {
-                Open(window, "Multi-break", 1);
+                List<Shell> states = Open(window, "Multi-break", 1);
                 ShellLayer layer = (ShellLayer)Effect("Multi-break").GetLayer(1);
+                double beta = layer.distribution.beta;
+                Host.Edit(window.miscProperties, "1.presetsDistribution", "Mine Narrow");
+                Assert.Single(states);
+                Assert.Equal(beta, layer.distribution.beta);
+                Assert.Equal("Peonies", window.treeStructure.EffectTreeStructure_ultraTree.SelectedNode.Text);
                 Host.Edit(window.miscProperties, "1.distribution.opening", "55");
                 Host.Edit(window.miscProperties, "1.distribution.creationType", "Vertical Revolving");
                 Host.Edit(window.miscProperties, "1.effectName", "Crossette");
