@@ -306,7 +306,10 @@ namespace FX_Generator_Components
                 effectsContainer_ListView.Items.Add(name, i);
             }
 
+            ImageList oldImageList = this.effectsContainer_ListView.LargeImageList;
             this.effectsContainer_ListView.LargeImageList = largeImageList;
+            if (oldImageList != null)
+                oldImageList.Dispose();
             UpdateDataGridView();
         }
 
@@ -425,7 +428,9 @@ namespace FX_Generator_Components
                     {
                         // 9 is the length of "template.".
                         String templateName = n.Substring(9);
-                        Shell oldShell = ToolFunctions.templateLibrary.ShellLibrary.GetShell(templateName);
+                        // The template is worked on as a copy, so the references repointed below
+                        // never change the template library itself.
+                        Shell oldShell = ToolFunctions.templateLibrary.ShellLibrary.GetShell(templateName).CloneShell();
                         List<ShellLayerReference> effectsReferenced = new List<ShellLayerReference>();
                         // Collects the effects that the template's first layer refers to inside
                         // the template library, so the user can copy them along.
@@ -435,15 +440,16 @@ namespace FX_Generator_Components
                             DialogResult result = MessageBox.Show(ToolFunctions.FormatString(ToolFunctions.GetResourceMessage("MessageBox_EffectsReferencedFromLayers"), templateName),
                                                                   ToolFunctions.GetResourceMessage("MessageBox_Title"), MessageBoxButtons.YesNoCancel);
                             // Cancel stops the whole drop, including any tokens not yet processed.
-                            // No refresh or library-modified notice is sent for tokens already
-                            // added.
+                            // Tokens already added are still shown and reported below.
                             if (result == DialogResult.Cancel)
-                                return;
+                                break;
                             if (result == DialogResult.Yes)
                             {
-                                // First pass: copy each referenced effect under a unique name and
-                                // store the new name back in its reference entry. The second pass
-                                // relies on this, so the two loops must stay in this order.
+                                // First pass: copy each referenced effect under a unique name,
+                                // note the copy under the original's name, and store the new name
+                                // back in its reference entry. The second pass relies on this, so
+                                // the two loops must stay in this order.
+                                Dictionary<string, Shell> copies = new Dictionary<string, Shell>();
                                 for (int j = 0; j < effectsReferenced.Count; j++)
                                 {
                                     Shell temp0Shell = ToolFunctions.templateLibrary.ShellLibrary.GetShell(effectsReferenced[j].effectName);
@@ -453,18 +459,22 @@ namespace FX_Generator_Components
                                         temp0Shell.Name = ShellFunctions.ChooseUniqueEffectName(this.library, temp0Shell.Name);
                                         temp0Shell.SetInformationValue("category", "effect");
                                         this.library.ShellLibrary.AddShell(temp0Shell);
+                                        copies[effectsReferenced[j].effectName] = temp0Shell;
                                         effectsReferenced[j].effectName = temp0Shell.Name;
                                     }
                                 }
-                                // Second pass: point every source layer that used a referenced
-                                // effect at the copied effect's new name. The loop assumes
-                                // sourceEffects and sourceLayers are parallel lists.
+                                copies[oldShell.Name] = oldShell;
+                                // Second pass: in the copies of the template and of the referenced
+                                // effects, point every source layer that used a referenced effect
+                                // at the copied effect's new name. The loop assumes sourceEffects
+                                // and sourceLayers are parallel lists.
                                 for (int j = 0; j < effectsReferenced.Count; j++)
                                 {
                                     ShellLayerReference layerReference = effectsReferenced[j];
                                     for (int k = 0; k < layerReference.sourceEffects.Count; k++)
                                     {
-                                        Shell temp1Shell = ToolFunctions.templateLibrary.ShellLibrary.GetShell(layerReference.sourceEffects[k]);
+                                        Shell temp1Shell;
+                                        copies.TryGetValue(layerReference.sourceEffects[k], out temp1Shell);
                                         if (temp1Shell != null)
                                         {
                                             VSDSupport.Layer temp1Layer = temp1Shell.GetLayer(layerReference.sourceLayers[k]);

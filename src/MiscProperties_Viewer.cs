@@ -125,9 +125,9 @@ namespace FX_Generator_Components
                     if (tagContent[3].Equals("colorIndex"))
                         layerParticle.colorIndex = (int)((IPropertyGridItem)e.item).Value;
 
-                    // Layer-particle edits are always refreshed against the effect library, even
-                    // when the current shell is a template.
-                    this.refreshEffect(this.currentShell.Name, ToolFunctions.effectLibrary, orginalState, true);
+                    // Layer-particle edits are refreshed against the library of the shell's
+                    // category, as the other edits are.
+                    this.refreshEffect(this.currentShell.Name, this.currentShell.GetInformationValue("category").Equals("template") ? ToolFunctions.templateLibrary : ToolFunctions.effectLibrary, orginalState, true);
                     this.treeStructure.SelectNode(idLayer);
                 }
             }
@@ -210,8 +210,9 @@ namespace FX_Generator_Components
                     int idLayer = General.ToInt32(idLayerText);
                     Layer layer = this.currentShell.GetLayer(idLayer);
 
-                    // Preset choices are applied only to star layers
-                    if (layer.type == (int)Layer.LayerType.ltStars)
+                    // Preset choices are applied only to star layers; "Custom" (11) is no preset
+                    // and keeps the layer's own values.
+                    if (layer.type == (int)Layer.LayerType.ltStars && indexDistribution < availableDistributions.Length)
                     {
                         StarLayer layerStar = (StarLayer)layer;
                         // The preset values are copied field by field into the layer's
@@ -228,7 +229,7 @@ namespace FX_Generator_Components
 
                         // This refresh happens here, and the effect or template refresh below also
                         // runs.
-                        this.refreshEffect(this.currentShell.Name, ToolFunctions.effectLibrary, orginalState, true);
+                        this.refreshEffect(this.currentShell.Name, this.currentShell.GetInformationValue("category").Equals("template") ? ToolFunctions.templateLibrary : ToolFunctions.effectLibrary, orginalState, true);
                     }
                 }
 

@@ -48,9 +48,8 @@ namespace FX_Generator_Components
 
         public static System.Drawing.Bitmap GetResourceIcon(string key, int width, int height)
         {
-            System.Drawing.Bitmap icon = icons.getIcon(key).ToBitmap();
-            icon = new System.Drawing.Bitmap(icon, width, height);
-            return icon;
+            using (System.Drawing.Bitmap icon = icons.getIcon(key).ToBitmap())
+                return new System.Drawing.Bitmap(icon, width, height);
         }
 
         public static int colorIndex;

@@ -231,6 +231,7 @@ namespace FX_Generator_Components.Tests
                 Assert.Equal("effect", effects.GetShell("Heart - 1").GetInformationValue("category"));
                 Assert.Equal("Heart - 1", ((ShellLayer)effects.GetShell("Double Heart - 1").GetLayer(1)).effectName);
                 Assert.Equal("Heart", ((ShellLayer)effects.GetShell("Double Heart").GetLayer(1)).effectName);
+                Assert.Equal("Heart", ((ShellLayer)ToolFunctions.templateLibrary.ShellLibrary.GetShell("Double Heart").GetLayer(1)).effectName);
             }
         }
 

@@ -112,6 +112,15 @@ namespace FX_Generator_Components.Tests
                 Host.Edit(window.miscProperties, "1.presetsDistribution", "Mine Narrow");
                 Assert.Equal(new[] { 0, 90, 15, 15, (double)SURFACE_TYPE.UNIT_CONE }, new[] { star.distribution.alpha, star.distribution.beta, star.distribution.width, star.distribution.height, star.distribution.surfaceType });
                 Assert.Equal("Mine Narrow", Shown(window, "1.presetsDistribution"));
+                Host.Edit(window.miscProperties, "1.presetsDistribution", "Custom");
+                Assert.Equal(15, star.distribution.width);
+
+                // A template's preset change is refreshed against the template library.
+                List<EffectLibrary> refreshed = new List<EffectLibrary>();
+                Open(window, "Heart", 1);
+                window.miscProperties.refreshEffect = (name, library, originalState, refresh) => refreshed.Add(library);
+                Host.Edit(window.miscProperties, "1.presetsDistribution", "Mine Wide");
+                Assert.Equal(new[] { ToolFunctions.templateLibrary, ToolFunctions.templateLibrary }, refreshed);
             }
         }
 
@@ -219,6 +228,17 @@ namespace FX_Generator_Components.Tests
                 Assert.Equal(4.5f, particle.size);
                 Assert.Equal(12, particle.tailLength);
                 Assert.Equal(3f, ((SphereLayer)states[0].GetLayer(3)).particles[1].size);
+
+                // An effect dropped on the templates is a template: its particle edits refresh the template library.
+                Host.Call(window.templates, "effectsContainer_ListView_DragDrop", window.templates, new DragEventArgs(new DataObject("effect.Crossette"), 0, 0, 0, DragDropEffects.Copy, DragDropEffects.Copy));
+                Shell template = ToolFunctions.templateLibrary.ShellLibrary.GetShell("Crossette");
+                window.treeStructure.ShowTreeStructure(template);
+                window.treeStructure.SelectNode(3);
+                List<EffectLibrary> refreshed = new List<EffectLibrary>();
+                viewer.refreshEffect = (name, library, originalState, refresh) => refreshed.Add(library);
+                viewer.ShowLayerParticleProperties(template.GetLayer(3), 1);
+                Host.Edit(viewer, "layerParticle.3.1.size", "5");
+                Assert.Equal(new[] { ToolFunctions.templateLibrary }, refreshed);
             }
         }
 
