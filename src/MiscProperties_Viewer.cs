@@ -172,11 +172,11 @@ namespace FX_Generator_Components
                 else // Change one of the used particles
                 {
                     // After the 12-character "particleMix." prefix the rest is
-                    // "<mixName>.<sprayIndex>". The index is taken after the first dot, so a mix
-                    // name containing a dot would split at the wrong place.
+                    // "<mixName>.<sprayIndex>". The index is taken after the last dot, so a mix
+                    // name may itself contain dots.
                     string tagContent = tag.Substring(12);
-                    int indexSpray = General.ToInt32(tagContent.Substring(tagContent.IndexOf(".") + 1));
-                    tagContent = tagContent.Substring(0, tagContent.IndexOf("."));
+                    int indexSpray = General.ToInt32(tagContent.Substring(tagContent.LastIndexOf(".") + 1));
+                    tagContent = tagContent.Substring(0, tagContent.LastIndexOf("."));
 
                     CustomParticle particle = this.effectsLibrary.get_CustomParticles(tagContent);
                     CustomParticle clone = particle.Clone();

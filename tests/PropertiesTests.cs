@@ -215,10 +215,13 @@ namespace FX_Generator_Components.Tests
                 viewer.particleMixPropertyChange = (mixName, before) => changes.Add(mixName + ":" + before.sprays[1]);
                 viewer.ShowParticleMixProperties("Gold Mix", ToolFunctions.effectLibrary, viewer.manager);
                 Host.Edit(viewer, "particleMix.Gold Mix.1", "Spray Red");
-                Host.Edit(viewer, "particleMix.Gold Mix.name", "Red Mix");
-                CustomParticle mix = ToolFunctions.effectLibrary.get_CustomParticles("Red Mix");
+                Host.Edit(viewer, "particleMix.Gold Mix.name", "Red Mix 1.5");
+                CustomParticle mix = ToolFunctions.effectLibrary.get_CustomParticles("Red Mix 1.5");
                 Assert.Equal("Spray Red", mix.sprays[1]);
-                Assert.Equal(new[] { "Gold Mix:Spray Silver", "Gold Mix>Red Mix" }, changes);
+                Assert.Equal(new[] { "Gold Mix:Spray Silver", "Gold Mix>Red Mix 1.5" }, changes);
+                viewer.ShowParticleMixProperties("Red Mix 1.5", ToolFunctions.effectLibrary, viewer.manager);
+                Host.Edit(viewer, "particleMix.Red Mix 1.5.0", "Spray Red");
+                Assert.Equal("Spray Red", mix.sprays[0]);
 
                 List<Shell> states = Open(window, "Crossette", 3);
                 viewer.ShowLayerParticleProperties(Effect("Crossette").GetLayer(3), 1);
