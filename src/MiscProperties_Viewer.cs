@@ -76,8 +76,9 @@ namespace FX_Generator_Components
                 }
             }
 
-            // 11 is the "Custom" entry of the preset combo; it is returned when no preset matches.
-            return 11;
+            // The "Custom" entry of the preset combo follows the presets; it is returned when no
+            // preset matches.
+            return availableDistributions.Length;
         }
 
         // If it changes something on the grid
@@ -112,7 +113,7 @@ namespace FX_Generator_Components
                 {
                     // The shell is cloned before any field changes so the undo queue receives the
                     // state before the edit.
-                    Shell orginalState = this.currentShell.CloneShell();
+                    Shell originalState = this.currentShell.CloneShell();
 
                     if (tagContent[3].Equals("particleName"))
                         layerParticle.particleName = (string)((IPropertyGridItem)e.item).Value;
@@ -127,7 +128,7 @@ namespace FX_Generator_Components
 
                     // Layer-particle edits are refreshed against the library of the shell's
                     // category, as the other edits are.
-                    this.refreshEffect(this.currentShell.Name, this.currentShell.GetInformationValue("category").Equals("template") ? ToolFunctions.templateLibrary : ToolFunctions.effectLibrary, orginalState, true);
+                    this.refreshEffect(this.currentShell.Name, this.currentShell.GetInformationValue("category").Equals("template") ? ToolFunctions.templateLibrary : ToolFunctions.effectLibrary, originalState, true);
                     this.treeStructure.SelectNode(idLayer);
                 }
             }
@@ -193,7 +194,7 @@ namespace FX_Generator_Components
             else
             {
                 // Save the old state of the effect or the template on memory, to insert it on the undo queue
-                Shell orginalState = this.currentShell.CloneShell();
+                Shell originalState = this.currentShell.CloneShell();
 
                 // General change value, the tag is the path to reach the property on the object oriented representation
                 this.currentShell.UpdateValue(tag, ((IPropertyGridItem)e.item).Value, this.effectsLibrary, this.manager, ToolFunctions.soundFiles);
@@ -229,7 +230,7 @@ namespace FX_Generator_Components
 
                         // This refresh happens here, and the effect or template refresh below also
                         // runs.
-                        this.refreshEffect(this.currentShell.Name, this.currentShell.GetInformationValue("category").Equals("template") ? ToolFunctions.templateLibrary : ToolFunctions.effectLibrary, orginalState, true);
+                        this.refreshEffect(this.currentShell.Name, this.currentShell.GetInformationValue("category").Equals("template") ? ToolFunctions.templateLibrary : ToolFunctions.effectLibrary, originalState, true);
                     }
                 }
 
@@ -237,15 +238,15 @@ namespace FX_Generator_Components
                 // the treeview structure of the effects and templates list, to refresh the name
                 if (tag.Equals("0.name"))
                 {
-                    this.effectNameChange(orginalState.Name, this.currentShell.Name);
+                    this.effectNameChange(originalState.Name, this.currentShell.Name);
                 }
                 else if (this.currentShell.GetInformationValue("category").Equals("template"))
                 {
-                    this.refreshEffect(this.currentShell.Name, ToolFunctions.templateLibrary, orginalState, true);
+                    this.refreshEffect(this.currentShell.Name, ToolFunctions.templateLibrary, originalState, true);
                 }
                 else
                 {
-                    this.refreshEffect(this.currentShell.Name, ToolFunctions.effectLibrary, orginalState, true);
+                    this.refreshEffect(this.currentShell.Name, ToolFunctions.effectLibrary, originalState, true);
                 }
 
                 // Special case: if it changes the layerbehavior name, on the shell the change was made
@@ -257,8 +258,8 @@ namespace FX_Generator_Components
                     BehaviorLayer behaviorLayer = (BehaviorLayer)this.currentShell.GetLayer(indexLayer);
 
                     ((IPropertyGridItems)((IPropertyGridItem)e.item).Childs).Clear();
-                    XtremePropertyGrid.PropertyGridItem g = ((IPropertyGridItem)e.item).AddChildItem(PropertyItemType.PropertyItemNumber,ToolFunctions.GetResourceMessage("MainForm_Properties_ActivationTime"),behaviorLayer.activationTime);
-                    ((IPropertyGridItem)g).Tag = behaviorLayer.ID.ToString() + ".activationTime";
+                    XtremePropertyGrid.PropertyGridItem gActivationTime = ((IPropertyGridItem)e.item).AddChildItem(PropertyItemType.PropertyItemNumber,ToolFunctions.GetResourceMessage("MainForm_Properties_ActivationTime"),behaviorLayer.activationTime);
+                    gActivationTime.Tag = behaviorLayer.ID.ToString() + ".activationTime";
                     // The parameter list comes from the manager per behavior; the names are
                     // "Param1", "Param2" and so on, 1-based, while customValues is indexed from 0.
                     int numbParams = General.ToInt32(this.manager.GetBehaviorInformationValue(behaviorLayer.behaviorName, "ParamCount"));
@@ -266,8 +267,8 @@ namespace FX_Generator_Components
                     for (int i = 0; i < numbParams; i++)
                     {
                         string paramName = this.manager.GetBehaviorInformationValue(behaviorLayer.behaviorName, "Param" + (i + 1).ToString());
-                        XtremePropertyGrid.PropertyGridItem a = ((IPropertyGridItem)e.item).AddChildItem(PropertyItemType.PropertyItemNumber,paramName,behaviorLayer.customValues[i]);
-                        ((IPropertyGridItem)a).Tag = behaviorLayer.ID.ToString() + ".customValues" + i.ToString();
+                        XtremePropertyGrid.PropertyGridItem gCustomValue = ((IPropertyGridItem)e.item).AddChildItem(PropertyItemType.PropertyItemNumber,paramName,behaviorLayer.customValues[i]);
+                        gCustomValue.Tag = behaviorLayer.ID.ToString() + ".customValues" + i.ToString();
                     }
                     // Returning here skips the tree selection below.
                     return;
@@ -350,16 +351,16 @@ namespace FX_Generator_Components
                         }
                         opBehavior.Value = manager.SearchBehavior(layerBehavior.behaviorName);
 
-                        XtremePropertyGrid.PropertyGridItem w = opBehavior.AddChildItem(PropertyItemType.PropertyItemNumber, ToolFunctions.GetResourceMessage("MainForm_Properties_ActivationTime"), layerBehavior.activationTime);
-                        w.Tag = layerBehavior.ID.ToString() + ".activationTime";
-                        w.Description = ToolFunctions.GetResourceMessage("MainForm_Properties_ActivationTime_Description");
+                        XtremePropertyGrid.PropertyGridItem gActivationTime = opBehavior.AddChildItem(PropertyItemType.PropertyItemNumber, ToolFunctions.GetResourceMessage("MainForm_Properties_ActivationTime"), layerBehavior.activationTime);
+                        gActivationTime.Tag = layerBehavior.ID.ToString() + ".activationTime";
+                        gActivationTime.Description = ToolFunctions.GetResourceMessage("MainForm_Properties_ActivationTime_Description");
 
                         int numbParams = General.ToInt32(manager.GetBehaviorInformationValue(layerBehavior.behaviorName, "ParamCount"));
                         for (int i = 0; i < numbParams; i++)
                         {
                             string paramName = manager.GetBehaviorInformationValue(layerBehavior.behaviorName,"Param" + (i+1).ToString());
-                            XtremePropertyGrid.PropertyGridItem w2 = opBehavior.AddChildItem(PropertyItemType.PropertyItemNumber,paramName,layerBehavior.customValues[i]);
-                            w2.Tag = layerBehavior.ID.ToString() + ".customValues" + i.ToString();
+                            XtremePropertyGrid.PropertyGridItem gCustomValue = opBehavior.AddChildItem(PropertyItemType.PropertyItemNumber,paramName,layerBehavior.customValues[i]);
+                            gCustomValue.Tag = layerBehavior.ID.ToString() + ".customValues" + i.ToString();
                         }
                         break;
                     }
@@ -380,13 +381,13 @@ namespace FX_Generator_Components
                         category.Expanded = true;
                         category.Description = ToolFunctions.GetResourceMessage("MainForm_Properties_DelayProperties_Description");
 
-                        XtremePropertyGrid.PropertyGridItem w2 = category.AddChildItem(PropertyItemType.PropertyItemNumber,ToolFunctions.GetResourceMessage("MainForm_Properties_Duration"),layerDelay.duration);
-                        w2.Tag = layerDelay.ID.ToString() + ".duration";
-                        w2.Description = ToolFunctions.GetResourceMessage("MainForm_Properties_Duration_Description");
+                        XtremePropertyGrid.PropertyGridItem gDuration = category.AddChildItem(PropertyItemType.PropertyItemNumber,ToolFunctions.GetResourceMessage("MainForm_Properties_Duration"),layerDelay.duration);
+                        gDuration.Tag = layerDelay.ID.ToString() + ".duration";
+                        gDuration.Description = ToolFunctions.GetResourceMessage("MainForm_Properties_Duration_Description");
 
-                        XtremePropertyGrid.PropertyGridItem w3 = category.AddChildItem(PropertyItemType.PropertyItemBool,ToolFunctions.GetResourceMessage("MainForm_Properties_DelayTimeSDDriven"),layerDelay.SDDuration);
-                        w3.Tag = layerDelay.ID.ToString() + ".SDDuration";
-                        w3.Description = ToolFunctions.GetResourceMessage("MainForm_Properties_DelayTimeSDDriven_Description");
+                        XtremePropertyGrid.PropertyGridItem gSDDuration = category.AddChildItem(PropertyItemType.PropertyItemBool,ToolFunctions.GetResourceMessage("MainForm_Properties_DelayTimeSDDriven"),layerDelay.SDDuration);
+                        gSDDuration.Tag = layerDelay.ID.ToString() + ".SDDuration";
+                        gSDDuration.Description = ToolFunctions.GetResourceMessage("MainForm_Properties_DelayTimeSDDriven_Description");
                         break;
                     }
                 case (int)Layer.LayerType.ltPattern:
@@ -488,13 +489,13 @@ namespace FX_Generator_Components
                         category.Expanded = true;
                         category.Description = ToolFunctions.GetResourceMessage("MainForm_Properties_RepeatProperties_Description");
 
-                        XtremePropertyGrid.PropertyGridItem op = category.AddChildItem(PropertyItemType.PropertyItemNumber,ToolFunctions.GetResourceMessage("MainForm_Properties_Count"), layerRepeat.count);
-                        op.Tag = layerRepeat.ID.ToString() + ".count";
-                        op.Description = ToolFunctions.GetResourceMessage("MainForm_Properties_Count_Description");
+                        XtremePropertyGrid.PropertyGridItem gCount = category.AddChildItem(PropertyItemType.PropertyItemNumber,ToolFunctions.GetResourceMessage("MainForm_Properties_Count"), layerRepeat.count);
+                        gCount.Tag = layerRepeat.ID.ToString() + ".count";
+                        gCount.Description = ToolFunctions.GetResourceMessage("MainForm_Properties_Count_Description");
 
-                        XtremePropertyGrid.PropertyGridItem op1 = category.AddChildItem(PropertyItemType.PropertyItemBool, ToolFunctions.GetResourceMessage("MainForm_Properties_CountSDDriven"), layerRepeat.SDCount);
-                        op1.Tag = layerRepeat.ID.ToString() + ".SDCount";
-                        op1.Description = ToolFunctions.GetResourceMessage("MainForm_Properties_CountSDDriven_Description");
+                        XtremePropertyGrid.PropertyGridItem gSDCount = category.AddChildItem(PropertyItemType.PropertyItemBool, ToolFunctions.GetResourceMessage("MainForm_Properties_CountSDDriven"), layerRepeat.SDCount);
+                        gSDCount.Tag = layerRepeat.ID.ToString() + ".SDCount";
+                        gSDCount.Description = ToolFunctions.GetResourceMessage("MainForm_Properties_CountSDDriven_Description");
 
                         break;
                     }
@@ -610,9 +611,9 @@ namespace FX_Generator_Components
                         gbCaliber.Description = ToolFunctions.GetResourceMessage("MainForm_Properties_CaliberOfTheEffects_Description");
 
                         // Height
-                        XtremePropertyGrid.PropertyGridItem gtHeight = category.AddChildItem(PropertyItemType.PropertyItemDouble, ToolFunctions.GetResourceMessage("MainForm_Properties_TravelDistance"), (double)layerShell.distribution.opening);
-                        gtHeight.Tag = layerShell.ID.ToString() + ".distribution.opening";
-                        gtHeight.Description = ToolFunctions.GetResourceMessage("MainForm_Properties_TravelDistance_Description");
+                        XtremePropertyGrid.PropertyGridItem gTravelDistance = category.AddChildItem(PropertyItemType.PropertyItemDouble, ToolFunctions.GetResourceMessage("MainForm_Properties_TravelDistance"), (double)layerShell.distribution.opening);
+                        gTravelDistance.Tag = layerShell.ID.ToString() + ".distribution.opening";
+                        gTravelDistance.Description = ToolFunctions.GetResourceMessage("MainForm_Properties_TravelDistance_Description");
 
                         // Height Variation
                         XtremePropertyGrid.PropertyGridItem heightVar = category.AddChildItem(PropertyItemType.PropertyItemNumber, ToolFunctions.GetResourceMessage("MainForm_Properties_ShellsHeightVariation"), layerShell.distribution.openingVariation);
@@ -907,14 +908,14 @@ namespace FX_Generator_Components
                         gPresetDistribution.Description = ToolFunctions.GetResourceMessage("MainForm_Properties_PresetsDistributions_Description");
 
 
-                        XtremePropertyGrid.PropertyGridItem gPANDistribution = categoryD.AddChildItem(PropertyItemType.PropertyItemDouble, ToolFunctions.GetResourceMessage("MainForm_Properties_OpeningInMeters"), (double)layerStars.distribution.opening);
-                        gPANDistribution.Tag = layerStars.ID.ToString() + ".distribution.opening";
-                        gPANDistribution.Description = ToolFunctions.GetResourceMessage("MainForm_Properties_OpeningInMeters_Description");
+                        XtremePropertyGrid.PropertyGridItem gOpeningDistribution = categoryD.AddChildItem(PropertyItemType.PropertyItemDouble, ToolFunctions.GetResourceMessage("MainForm_Properties_OpeningInMeters"), (double)layerStars.distribution.opening);
+                        gOpeningDistribution.Tag = layerStars.ID.ToString() + ".distribution.opening";
+                        gOpeningDistribution.Description = ToolFunctions.GetResourceMessage("MainForm_Properties_OpeningInMeters_Description");
 
                         // Height variation
-                        XtremePropertyGrid.PropertyGridItem gOpeningDistribution = categoryD.AddChildItem(PropertyItemType.PropertyItemNumber, ToolFunctions.GetResourceMessage("MainForm_Properties_OpeningVariation"), layerStars.distribution.openingVariation);
-                        gOpeningDistribution.Tag = layerStars.ID.ToString() + ".distribution.openingVariation";
-                        gOpeningDistribution.Description = ToolFunctions.GetResourceMessage("MainForm_Properties_OpeningVariation_Description");
+                        XtremePropertyGrid.PropertyGridItem gOpeningVariation = categoryD.AddChildItem(PropertyItemType.PropertyItemNumber, ToolFunctions.GetResourceMessage("MainForm_Properties_OpeningVariation"), layerStars.distribution.openingVariation);
+                        gOpeningVariation.Tag = layerStars.ID.ToString() + ".distribution.openingVariation";
+                        gOpeningVariation.Description = ToolFunctions.GetResourceMessage("MainForm_Properties_OpeningVariation_Description");
 
                         XtremePropertyGrid.PropertyGridItem gAccuracyDistribution = categoryD.AddChildItem(PropertyItemType.PropertyItemNumber, ToolFunctions.GetResourceMessage("MainForm_Properties_AccuracyOfTheDistribution"), layerStars.distribution.distributionAccuracy);
                         gAccuracyDistribution.Tag = layerStars.ID.ToString() + ".distribution.distributionAccuracy";
@@ -1020,14 +1021,14 @@ namespace FX_Generator_Components
                         categoryD.Expanded = true;
                         categoryD.Description = ToolFunctions.GetResourceMessage("MainForm_Properties_DistributionSettings_Description");
 
-                        XtremePropertyGrid.PropertyGridItem gPANDistribution = categoryD.AddChildItem(PropertyItemType.PropertyItemDouble, ToolFunctions.GetResourceMessage("MainForm_Properties_OpeningInMeters"), layerSphere.distribution.opening);
-                        gPANDistribution.Tag = layerSphere.ID.ToString() + ".distribution.opening";
-                        gPANDistribution.Description = ToolFunctions.GetResourceMessage("MainForm_Properties_OpeningInMeters_Description");
+                        XtremePropertyGrid.PropertyGridItem gOpeningDistribution = categoryD.AddChildItem(PropertyItemType.PropertyItemDouble, ToolFunctions.GetResourceMessage("MainForm_Properties_OpeningInMeters"), layerSphere.distribution.opening);
+                        gOpeningDistribution.Tag = layerSphere.ID.ToString() + ".distribution.opening";
+                        gOpeningDistribution.Description = ToolFunctions.GetResourceMessage("MainForm_Properties_OpeningInMeters_Description");
 
                         // Height variation
-                        XtremePropertyGrid.PropertyGridItem gOpeningDistribution = categoryD.AddChildItem(PropertyItemType.PropertyItemNumber, ToolFunctions.GetResourceMessage("MainForm_Properties_OpeningVariation"), layerSphere.distribution.openingVariation);
-                        gOpeningDistribution.Tag = layerSphere.ID.ToString() + ".distribution.openingVariation";
-                        gOpeningDistribution.Description = ToolFunctions.GetResourceMessage("MainForm_Properties_OpeningVariation_Description");
+                        XtremePropertyGrid.PropertyGridItem gOpeningVariation = categoryD.AddChildItem(PropertyItemType.PropertyItemNumber, ToolFunctions.GetResourceMessage("MainForm_Properties_OpeningVariation"), layerSphere.distribution.openingVariation);
+                        gOpeningVariation.Tag = layerSphere.ID.ToString() + ".distribution.openingVariation";
+                        gOpeningVariation.Description = ToolFunctions.GetResourceMessage("MainForm_Properties_OpeningVariation_Description");
 
                         XtremePropertyGrid.PropertyGridItem gAccuracyDistribution = categoryD.AddChildItem(PropertyItemType.PropertyItemNumber, ToolFunctions.GetResourceMessage("MainForm_Properties_AccuracyOfTheDistribution"), layerSphere.distribution.distributionAccuracy);
                         gAccuracyDistribution.Tag = layerSphere.ID.ToString() + ".distribution.distributionAccuracy";
@@ -1058,13 +1059,13 @@ namespace FX_Generator_Components
                         category.Expanded = true;
                         category.Description = ToolFunctions.GetResourceMessage("MainForm_Properties_PlaneProperties_Description");
 
-                        XtremePropertyGrid.PropertyGridItem w5 = category.AddChildItem(PropertyItemType.PropertyItemDouble, ToolFunctions.GetResourceMessage("MainForm_Properties_PlaneOriginPAN"), layerPlane.planeOriginPan);
-                        w5.Tag = layerPlane.ID.ToString() + ".planeOriginPan";
-                        w5.Description = ToolFunctions.GetResourceMessage("MainForm_Properties_PlaneOriginPAN_Description");
+                        XtremePropertyGrid.PropertyGridItem gPlaneOriginPan = category.AddChildItem(PropertyItemType.PropertyItemDouble, ToolFunctions.GetResourceMessage("MainForm_Properties_PlaneOriginPAN"), layerPlane.planeOriginPan);
+                        gPlaneOriginPan.Tag = layerPlane.ID.ToString() + ".planeOriginPan";
+                        gPlaneOriginPan.Description = ToolFunctions.GetResourceMessage("MainForm_Properties_PlaneOriginPAN_Description");
 
-                        XtremePropertyGrid.PropertyGridItem w6 = category.AddChildItem(PropertyItemType.PropertyItemDouble, ToolFunctions.GetResourceMessage("MainForm_Properties_PlaneOriginTILT"), layerPlane.planeOriginTilt);
-                        w6.Tag = layerPlane.ID.ToString() + ".planeOriginTilt";
-                        w6.Description = ToolFunctions.GetResourceMessage("MainForm_Properties_PlaneOriginTILT_Description");
+                        XtremePropertyGrid.PropertyGridItem gPlaneOriginTilt = category.AddChildItem(PropertyItemType.PropertyItemDouble, ToolFunctions.GetResourceMessage("MainForm_Properties_PlaneOriginTILT"), layerPlane.planeOriginTilt);
+                        gPlaneOriginTilt.Tag = layerPlane.ID.ToString() + ".planeOriginTilt";
+                        gPlaneOriginTilt.Description = ToolFunctions.GetResourceMessage("MainForm_Properties_PlaneOriginTILT_Description");
 
                         XtremePropertyGrid.PropertyGridItem gGroundDistance = category.AddChildItem(PropertyItemType.PropertyItemDouble, ToolFunctions.GetResourceMessage("MainForm_Properties_PlaneDistanceFromOrigin"), layerPlane.planeDistance);
                         gGroundDistance.Tag = layerPlane.ID.ToString() + ".planeDistance";
@@ -1169,9 +1170,9 @@ namespace FX_Generator_Components
 
             // Particles with custom data start with a tail length of 30, others with 0; the same
             // rule is used for ToolFunctions below.
-            XtremePropertyGrid.PropertyGridItem particleWithCustomData = creationProperties.AddChildItem(PropertyItemType.PropertyItemNumber, ToolFunctions.GetResourceMessage("MainForm_Properties_TailLength"), manager.HaveParticleCustomData(nameParticle) ? 30 : 0);
-            particleWithCustomData.Tag = "creationProperties.tailLength";
-            particleWithCustomData.Description = ToolFunctions.GetResourceMessage("MainForm_Properties_TailLength_Description");
+            XtremePropertyGrid.PropertyGridItem tailLength = creationProperties.AddChildItem(PropertyItemType.PropertyItemNumber, ToolFunctions.GetResourceMessage("MainForm_Properties_TailLength"), manager.HaveParticleCustomData(nameParticle) ? 30 : 0);
+            tailLength.Tag = "creationProperties.tailLength";
+            tailLength.Description = ToolFunctions.GetResourceMessage("MainForm_Properties_TailLength_Description");
 
             XtremePropertyGrid.PropertyGridItem duration = creationProperties.AddChildItem(PropertyItemType.PropertyItemNumber, ToolFunctions.GetResourceMessage("MainForm_Properties_Duration"), 3000);
             duration.Tag = "creationProperties.duration";
