@@ -257,8 +257,7 @@ namespace FX_Generator_Components
                 QuickSort(0, filteredList.Count - 1);
             }
 
-            int n1 = filteredList.Count;
-            for (int i = 0; i < n1; i++)
+            for (int i = 0; i < filteredList.Count; i++)
             {
                 shell = filteredList[i];
                 // Any ShellType other than 0 is shown as "Ground".
@@ -406,13 +405,13 @@ namespace FX_Generator_Components
                 bool refreshTemplate = false;
    	            for (int i=0; i<tokens.Length; i++) 
 	            {
-		            String n = tokens[i];
-                    if (n.StartsWith("effect.") && 
+		            String token = tokens[i];
+                    if (token.StartsWith("effect.") && 
                         this.library.GetUserInformation("libraryType").Equals("template"))
                     {
                         // 7 is the length of "effect.", so the rest of the token is the effect
                         // name.
-                        String effectName = n.Substring(7);
+                        String effectName = token.Substring(7);
                         Shell oldShell = ToolFunctions.effectLibrary.ShellLibrary.GetShell(effectName);
                         Shell newShell = oldShell.CloneShell();
                         // The copy is renamed to a name that is unique in this library, so the
@@ -423,11 +422,11 @@ namespace FX_Generator_Components
                         refreshEffect = true;
 
                     }
-                    else if (n.StartsWith("template.") &&
+                    else if (token.StartsWith("template.") &&
                              (!(this.library.GetUserInformation("libraryType").Equals("template"))) )
                     {
                         // 9 is the length of "template.".
-                        String templateName = n.Substring(9);
+                        String templateName = token.Substring(9);
                         // The template is worked on as a copy, so the references repointed below
                         // never change the template library itself.
                         Shell oldShell = ToolFunctions.templateLibrary.ShellLibrary.GetShell(templateName).CloneShell();
@@ -452,15 +451,15 @@ namespace FX_Generator_Components
                                 Dictionary<string, Shell> copies = new Dictionary<string, Shell>();
                                 for (int j = 0; j < effectsReferenced.Count; j++)
                                 {
-                                    Shell temp0Shell = ToolFunctions.templateLibrary.ShellLibrary.GetShell(effectsReferenced[j].effectName);
-                                    if (temp0Shell != null)
+                                    Shell referencedShell = ToolFunctions.templateLibrary.ShellLibrary.GetShell(effectsReferenced[j].effectName);
+                                    if (referencedShell != null)
                                     {
-                                        temp0Shell = temp0Shell.CloneShell();
-                                        temp0Shell.Name = ShellFunctions.ChooseUniqueEffectName(this.library, temp0Shell.Name);
-                                        temp0Shell.SetInformationValue("category", "effect");
-                                        this.library.ShellLibrary.AddShell(temp0Shell);
-                                        copies[effectsReferenced[j].effectName] = temp0Shell;
-                                        effectsReferenced[j].effectName = temp0Shell.Name;
+                                        referencedShell = referencedShell.CloneShell();
+                                        referencedShell.Name = ShellFunctions.ChooseUniqueEffectName(this.library, referencedShell.Name);
+                                        referencedShell.SetInformationValue("category", "effect");
+                                        this.library.ShellLibrary.AddShell(referencedShell);
+                                        copies[effectsReferenced[j].effectName] = referencedShell;
+                                        effectsReferenced[j].effectName = referencedShell.Name;
                                     }
                                 }
                                 copies[oldShell.Name] = oldShell;
@@ -473,15 +472,14 @@ namespace FX_Generator_Components
                                     ShellLayerReference layerReference = effectsReferenced[j];
                                     for (int k = 0; k < layerReference.sourceEffects.Count; k++)
                                     {
-                                        Shell temp1Shell;
-                                        copies.TryGetValue(layerReference.sourceEffects[k], out temp1Shell);
-                                        if (temp1Shell != null)
+                                        Shell sourceShell;
+                                        copies.TryGetValue(layerReference.sourceEffects[k], out sourceShell);
+                                        if (sourceShell != null)
                                         {
-                                            VSDSupport.Layer temp1Layer = temp1Shell.GetLayer(layerReference.sourceLayers[k]);
-                                            if (temp1Layer != null)
+                                            VSDSupport.Layer sourceLayer = sourceShell.GetLayer(layerReference.sourceLayers[k]);
+                                            if (sourceLayer != null)
                                             {
-                                                ShellLayer temp2Layer = (ShellLayer)temp1Layer;
-                                                temp2Layer.effectName = layerReference.effectName;
+                                                ((ShellLayer)sourceLayer).effectName = layerReference.effectName;
                                             }
                                         }
                                     }
