@@ -76,10 +76,10 @@ namespace FX_Generator_Components
         // Dragging of Particles
         private void BasicParticles_listView_ItemDrag(object sender, ItemDragEventArgs e)
         {
-            ListViewItem i = (ListViewItem)e.Item;
+            ListViewItem item = (ListViewItem)e.Item;
             // The drop target receives the name with a "particle." prefix, so renaming the prefix
             // changes what drop handlers must parse.
-            BasicParticles_listView.DoDragDrop("particle." + i.Text, DragDropEffects.Copy);
+            BasicParticles_listView.DoDragDrop("particle." + item.Text, DragDropEffects.Copy);
         }
         
         // Select Particle

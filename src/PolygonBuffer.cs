@@ -13,11 +13,11 @@ namespace FX_Generator_Components
             f = 0;
             color = Color.Black;
         }
-        public PolygonBuffer(Point[] a, float b, Color c)
+        public PolygonBuffer(Point[] points, float depth, Color color)
         {
-            points = a;
-            f = b;
-            color = c;
+            this.points = points;
+            f = depth;
+            this.color = color;
         }
         public Point[] points;
         public float f;

@@ -327,7 +327,7 @@ namespace FX_Generator_Components
             if (layer.type == (int)LAYER_TYPE.SHELL_LAYER)
             {
                 ShellLayer shellLayer = (ShellLayer)layer;
-                return shellLayer.colorIndex + +fatherIndex;
+                return shellLayer.colorIndex + fatherIndex;
             }
             return fatherIndex;
 

@@ -12,11 +12,11 @@ namespace FX_Generator_Components
             Y = 0;
             Z = 0;
         }
-        public VectorCoordinates(float x1, float x2, float x3)
+        public VectorCoordinates(float x, float y, float z)
         {
-            X = x1;
-            Y = x2;
-            Z = x3;
+            X = x;
+            Y = y;
+            Z = z;
         }
         public float X;
         public float Y;
